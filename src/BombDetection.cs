@@ -1,0 +1,29 @@
+using UnityEngine;
+using System.Collections;
+
+public class BombDetection : MonoBehaviour {
+
+	private bool alreadyExploded = false;
+
+	/// <summary>
+	/// As a coroutine the trigger can wait between the explosion animation, hiding the sprites and
+	/// removing the parent.
+	/// </summary>
+	IEnumerator OnTriggerEnter2D (Collider2D other){
+	
+		if (other.gameObject.tag ==  "Player" ){
+			GameObject player = other.gameObject;
+			// The push is the bomb's world position times -10000, so its direction depends on
+			// where the bomb sits relative to the origin, not on the player.
+			player.GetComponent<Rigidbody2D>().AddForce(-transform.position*10000);
+			GetComponent<Animator>().SetBool("ExplodeOnce",true);
+			yield return new WaitForSeconds(0.3f);
+			((SpriteRenderer)GetComponent<SpriteRenderer>()).enabled = false;
+			((SpriteRenderer)transform.parent.gameObject.GetComponent<SpriteRenderer>()).enabled = false;
+			// The parent goes 3 s after hiding plus a 0.5 s delay, about 3.8 s after contact.
+			yield return new WaitForSeconds(3);
+			Destroy (transform.parent.gameObject, 0.5f);
+		}
+
+	}
+}
