@@ -13,9 +13,8 @@ public class BombDetection : MonoBehaviour {
 	
 		if (other.gameObject.tag ==  "Player" ){
 			GameObject player = other.gameObject;
-			// The push is the bomb's world position times -10000, so its direction depends on
-			// where the bomb sits relative to the origin, not on the player.
-			player.GetComponent<Rigidbody2D>().AddForce(-transform.position*10000);
+			// The player is pushed away from the bomb.
+			player.GetComponent<Rigidbody2D>().AddForce((player.transform.position - transform.position)*10000);
 			GetComponent<Animator>().SetBool("ExplodeOnce",true);
 			yield return new WaitForSeconds(0.3f);
 			((SpriteRenderer)GetComponent<SpriteRenderer>()).enabled = false;

@@ -6,9 +6,8 @@ public class DoorLongCat : MonoBehaviour {
 		if (other.gameObject.tag ==  "Explosion") {
 			// Turning off kinematic lets the pushing force act on the door.
 			rigidbody2D.isKinematic = false;
-			// Force is the explosion's world position times 100, not the direction from explosion
-			// to door.
-			rigidbody2D.AddForce(other.transform.position*100);
+			// The door is pushed away from the explosion.
+			rigidbody2D.AddForce((transform.position - other.transform.position)*100);
 			GameObject go = (GameObject)Instantiate(Resources.Load("Prefabs/CharacterExplosion"));
 			go.transform.position = new Vector3(transform.position.x,transform.position.y,transform.position.z);
 			go.GetComponent<Animator>().SetBool("Explode",true);

@@ -20,10 +20,9 @@ public class MovingPlatform : MonoBehaviour {
 		// that position.
 		if (endTransform == null) {
 			if (direction == Direction.horizontal) {
-				// MoveAdd takes an offset, yet here it is given the position plus distance, so the
-				// travel grows with the starting coordinate.
+				// MoveAdd takes an offset: the platform travels distance from where it stands.
 				iTween.MoveAdd (gameObject, 
-				                iTween.Hash ("x", transform.position.x + distance, 
+				                iTween.Hash ("x", distance, 
 				             "time", time, 
 				             "looptype", iTween.LoopType.pingPong, 
 				             "easetype", iTween.EaseType.linear, 
@@ -31,7 +30,7 @@ public class MovingPlatform : MonoBehaviour {
 				             ));
 			} else {
 				iTween.MoveAdd (gameObject, 
-				                iTween.Hash ("y", transform.position.y + distance, 
+				                iTween.Hash ("y", distance, 
 				             "time", time, 
 				             "looptype", iTween.LoopType.pingPong, 
 				             "easetype", iTween.EaseType.linear, 
