@@ -11,7 +11,8 @@ public class BombDetection : MonoBehaviour {
 	/// </summary>
 	IEnumerator OnTriggerEnter2D (Collider2D other){
 	
-		if (other.gameObject.tag ==  "Player" ){
+		if (other.gameObject.tag ==  "Player" && !alreadyExploded){
+			alreadyExploded = true;
 			GameObject player = other.gameObject;
 			// The player is pushed away from the bomb.
 			player.GetComponent<Rigidbody2D>().AddForce((player.transform.position - transform.position)*10000);

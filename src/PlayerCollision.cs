@@ -91,9 +91,9 @@ public class PlayerCollision : MonoBehaviour {
 			// The first contact point relative to the player's centre decides the side.
 			Vector2 collsionPoint = (coll.contacts[0].point - new Vector2(transform.position.x, transform.position.y) );
 			
-			// A horizontal offset smaller than the full box width counts as top or bottom,
+			// A horizontal offset smaller than half the box width counts as top or bottom,
 			// otherwise as left or right.
-			if(Mathf.Abs(collsionPoint.x) < (transform.GetComponent<BoxCollider2D>()).size.x){//On regarde si la collision est vers laxe x ou y
+			if(Mathf.Abs(collsionPoint.x) < (transform.GetComponent<BoxCollider2D>()).size.x/2){//On regarde si la collision est vers laxe x ou y
 				if(collsionPoint.y > 0){
 					if(dicColl.ContainsKey("top")){//Et on add en fonction du sens
 						dicColl["top"] = coll.gameObject.GetInstanceID();
@@ -151,7 +151,7 @@ public class PlayerCollision : MonoBehaviour {
 			
 			Vector2 collsionPoint = (coll.contacts[0].point - new Vector2(transform.position.x, transform.position.y) );
 			
-			if(Mathf.Abs(collsionPoint.x) < (transform.GetComponent<BoxCollider2D>()).size.x){
+			if(Mathf.Abs(collsionPoint.x) < (transform.GetComponent<BoxCollider2D>()).size.x/2){
 				if(collsionPoint.y > 0){
 					if(dicColl.ContainsKey("top")){
 						dicColl["top"] = coll.gameObject.GetInstanceID();

@@ -42,10 +42,14 @@ public class ObjectTests : SceneTest {
 		body.gravityScale = 0;
 		bomb.SendMessage ("OnTriggerEnter2D", player.AddComponent<BoxCollider2D> ());
 		Engine.Step (1 / 60f);
-		Assert.True (body.velocity.x > 0);
-		Assert.Equal (0, body.velocity.y);
+		Vector2 thrown = body.velocity;
+		Assert.True (thrown.x > 0);
+		Assert.Equal (0, thrown.y);
 		Assert.True (bomb.GetComponent<Animator> ().GetBool ("ExplodeOnce"));
-		Run (0.3f);
+		bomb.SendMessage ("OnTriggerEnter2D", player.GetComponent<BoxCollider2D> ());
+		Engine.Step (1 / 60f);
+		Assert.Equal (thrown, body.velocity);
+		Run (0.3f - 1 / 60f);
 		Assert.False (bombSprite.enabled);
 		Assert.False (holderSprite.enabled);
 		Run (3.4f);

@@ -151,13 +151,13 @@ public class ContactTests : SceneTest {
 	}
 
 	[Fact]
-	public void ASideTakesAFullBoxWidthAndAMarkLastsATenthOfASecond () {
-		player.SendMessage ("OnCollisionEnter2D", Contact (Place (0, 0), 0.9f, -0.5f));
+	public void ASideTakesHalfTheBoxWidthAndAMarkLastsATenthOfASecond () {
+		player.SendMessage ("OnCollisionEnter2D", Contact (Place (0, 0), 0.4f, -0.5f));
 		Engine.Step (1 / 60f);
 		Assert.False (contacts.touchRight || contacts.touchTop);
-		player.SendMessage ("OnCollisionEnter2D", Contact (Place (0, 0), 1, 0));
-		player.SendMessage ("OnCollisionEnter2D", Contact (Place (0, 0), -1, 0));
-		player.SendMessage ("OnCollisionStay2D", Contact (Place (0, 0), 0.9f, 0.5f));
+		player.SendMessage ("OnCollisionEnter2D", Contact (Place (0, 0), 0.5f, 0));
+		player.SendMessage ("OnCollisionStay2D", Contact (Place (0, 0), -0.5f, 0));
+		player.SendMessage ("OnCollisionStay2D", Contact (Place (0, 0), 0.4f, 0.5f));
 		Engine.Step (1 / 60f);
 		Assert.True (contacts.touchRight && contacts.touchLeft && contacts.touchTop);
 		Run (0.05f);
