@@ -18,8 +18,8 @@ public class BombDetection : MonoBehaviour {
 			player.GetComponent<Rigidbody2D>().AddForce((player.transform.position - transform.position)*10000);
 			GetComponent<Animator>().SetBool("ExplodeOnce",true);
 			yield return new WaitForSeconds(0.3f);
-			((SpriteRenderer)GetComponent<SpriteRenderer>()).enabled = false;
-			((SpriteRenderer)transform.parent.gameObject.GetComponent<SpriteRenderer>()).enabled = false;
+			GetComponent<SpriteRenderer>().enabled = false;
+			transform.parent.gameObject.GetComponent<SpriteRenderer>().enabled = false;
 			// The parent goes 3 s after hiding plus a 0.5 s delay, about 3.8 s after contact.
 			yield return new WaitForSeconds(3);
 			Destroy (transform.parent.gameObject, 0.5f);
