@@ -52,15 +52,13 @@ public class Die : MonoBehaviour {
 					yield return new WaitForSeconds(1f);
 				}
 				Vector3 res = ressSpot.spotRessurection.transform.position;
-				// The skill is read before teleporting so it is granted at the new spot.
-				Skills.SkillActivated newSkill = ressSpot.newSkill;
 				GameObject resGO = (GameObject)Instantiate(Resources.Load("Prefabs/SpotAnimation"));
 				resGO.transform.position = new Vector3(res.x, res.y, res.z);
 				isDead = false;
 				GetComponent<Animator>().SetBool("Die",false);
 				transform.position = new Vector3(res.x,res.y,res.z);
-				if(newSkill != Skills.SkillActivated.NONE){
-					GetComponent<Skills>().SetSkill(newSkill);
+				if(ressSpot.newSkill != Skills.SkillActivated.NONE){
+					GetComponent<Skills>().SetSkill(ressSpot.newSkill);
 				}
 				resGO.GetComponent<Animator>().SetBool("Resurection",true);
 				teleportSound.GetComponent<AudioSource>().audio.Play();
